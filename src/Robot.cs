@@ -82,7 +82,7 @@ public class Robot : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("sound") == 1) { // Sound on
 			icons [2].GetComponent<Image> ().sprite = icons [2].GetComponent<OnTouch> ().soundon;
 		} else { // Sound off
-			icons [2].GetComponent<Image> ().sprite = icons [2].GetComponent<OnTouch> ().soundon;
+			icons [2].GetComponent<Image> ().sprite = icons [2].GetComponent<OnTouch> ().soundoff;
 		}
 
 		canvas = GameObject.Find ("Canvas").GetComponent<Transform> ();
