@@ -47,7 +47,8 @@ public static class Scene {
 		Label (Place (new GameObject ("diamondcount"), canvas, 0.8f, 0.94f, 0.95f, 0.98f), "0");
 
 		// The shop's objects are tagged, so that the back button fades them.
-		GameObject shop = Picture (Place (new GameObject ("shop") { tag = "allshop" }, canvas, 0, 0, 1, 1), "shopbg");
+		GameObject shop = Picture (Place (new GameObject ("shop"), canvas, 0, 0, 1, 1), "shopbg");
+		shop.tag = "allshop";
 		GameObject back = Picture (Place (new GameObject ("back"), shop.transform, 0.35f, 0.05f, 0.65f, 0.13f), "back");
 		shopback backbutton = back.AddComponent<shopback> ();
 		backbutton.ontouch = Picture (Place (new GameObject ("ontouch"), back.transform, 0.35f, 0.05f, 0.65f, 0.13f), "highlight").GetComponent<Image> ();
