@@ -204,7 +204,7 @@ public class JobTests : Play {
 		Saved (("bestscore", 7));
 		Launch ();
 		Tap (0.8f, 0.1f);
-		Assert.Contains (Console_.Split ('\n'), l => l.Contains ("startActivity(android.content.Intent {setAction(ACTION_SEND)") && l.Contains ("EXTRA_TEXT, Beat my high score of 7 "));
+		Assert.Contains (Printed.Split ('\n'), l => l.Contains ("startActivity(android.content.Intent {setAction(ACTION_SEND)") && l.Contains ("EXTRA_TEXT, Beat my high score of 7 "));
 	}
 
 	[Fact]
@@ -213,7 +213,7 @@ public class JobTests : Play {
 		Tap (0.5f, 0.26f);
 		Assert.Equal (2, robot.phase);
 		Wait (0.02f);
-		Assert.Equal (new[] { 0.275f, 0.725f, 0.275f, 0.725f, 0.75f, 0.75f, 0.625f, 0.625f }, new[] { 1, 2, 3, 4 }.Select (n => Item (n).transform.position.x / Screen.width).Concat (new[] { 1, 2, 3, 4 }.Select (n => Item (n).transform.position.y / Screen.height)), new Close ());
+		Assert.Equal (new[] { (297f, 1440f), (783f, 1440f), (297f, 1200f), (783f, 1200f) }, new[] { 1, 2, 3, 4 }.Select (n => (Item (n).transform.position.x, Item (n).transform.position.y)));
 		Tap (0.5f, 0.6f);
 		Assert.Equal (2, robot.phase);
 		Assert.Empty (Platforms ());

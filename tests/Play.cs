@@ -55,8 +55,8 @@ public abstract class Play : IDisposable {
 		Assert.True (condition ());
 	}
 
-	protected string Console_ => console.ToString ();
-	protected int Count (string line) => Console_.Split ('\n').Count (l => l.Trim () == line);
+	protected string Printed => console.ToString ();
+	protected int Count (string line) => Printed.Split ('\n').Count (l => l.Trim () == line);
 	protected static Robot robot => Find ("Robot").GetComponent<Robot> ();
 	protected static player Bird => Find ("player").GetComponent<player> ();
 	protected static GameObject Find (string name) => GameObject.Find (name);
@@ -67,10 +67,4 @@ public abstract class Play : IDisposable {
 	// Screen fractions, to the hundredth.
 	protected static float X (Component c) => (float)Math.Round (c.transform.position.x / Screen.width, 2);
 	protected static float Y (Component c) => (float)Math.Round (c.transform.position.y / Screen.height, 2);
-}
-
-// Screen fractions that agree to a thousandth.
-public class Close : System.Collections.Generic.IEqualityComparer<float> {
-	public bool Equals (float a, float b) => Math.Abs (a - b) < 0.001f;
-	public int GetHashCode (float f) => 0;
 }

@@ -104,6 +104,6 @@ public class RuleTests : Play {
 		Tap (0.725f, 0.75f);
 		Tap (0.5f, 0.09f);
 		Assert.Equal (1, PlayerPrefs.GetInt ("player2"));
-		Assert.DoesNotContain (Console_.Split ('\n'), l => l.StartsWith ("play "));
+		Assert.DoesNotContain (Printed.Split ('\n'), l => l.StartsWith ("play "));
 	}
 }
