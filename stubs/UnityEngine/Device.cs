@@ -82,7 +82,7 @@ namespace UnityEngine {
 		readonly string className;
 		readonly List<string> calls = new List<string> ();
 
-		public AndroidJavaObject (string className, params object[] args) {
+		public AndroidJavaObject (string className) {
 			this.className = className;
 		}
 
