@@ -53,7 +53,7 @@ namespace UnityEngine {
 
 		static void Run (string methodName) {
 			foreach (MonoBehaviour behaviour in Behaviours ())
-				if (behaviour.started && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains (behaviour))
+				if (behaviour.started && behaviour.gameObject.activeInHierarchy)
 					Call (behaviour, methodName);
 		}
 
