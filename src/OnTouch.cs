@@ -57,7 +57,7 @@ public class OnTouch : MonoBehaviour {
                                 // holding several keys triggers each matching action.
                                 if (name.IndexOf("star.btn") != -1)
                                 {
-                                    Application.OpenURL("market://details?id=packageName/");
+                                    Application.OpenURL("market://details?id=" + Application.identifier);
                                 }
                                 if (name.IndexOf("sound.btn") != -1)
                                 {

@@ -221,9 +221,9 @@ public class Robot : MonoBehaviour {
 			GameObject.Find ("lastscore").GetComponent<Text> ().text = "Last Score: " + score.ToString ();
 		}
 
-		// These blocks run every frame while score equals the value. That holds the alpha at 0 and
-		// the timer at 1 until score changes.
-		if (score == 10) {
+		// These blocks run every frame of a run while score equals the value. That holds the alpha
+		// at 0 and the timer at 1 until score changes.
+		if (phase == 1 && score == 10) {
 			bg2timer = 1f;
 			maincamera.backgroundColor = new Color (231f / 255f, 232f / 255f, 233f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg2;
@@ -231,7 +231,7 @@ public class Robot : MonoBehaviour {
 			bgcolor.a = 0f;
 			GameObject.Find ("bg").GetComponent<Image> ().color = bgcolor;
 		}
-		if (score == 20) {
+		if (phase == 1 && score == 20) {
 			bg3timer = 1f;
 			maincamera.backgroundColor = new Color (107f / 255f, 245f / 255f, 251f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg3;
@@ -239,7 +239,7 @@ public class Robot : MonoBehaviour {
 			bgcolor.a = 0f;
 			GameObject.Find ("bg").GetComponent<Image> ().color = bgcolor;
 		}
-		if (score == 30) {
+		if (phase == 1 && score == 30) {
 			bg1timer = 1f;
 			maincamera.backgroundColor = new Color (138f / 255f, 1f, 139f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg1;
@@ -247,7 +247,7 @@ public class Robot : MonoBehaviour {
 			bgcolor.a = 0f;
 			GameObject.Find ("bg").GetComponent<Image> ().color = bgcolor;
 		}
-		if (score == 40) {
+		if (phase == 1 && score == 40) {
 			bg2timer = 1f;
 			maincamera.backgroundColor = new Color (231f / 255f, 232f / 255f, 233f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg2;
@@ -255,7 +255,7 @@ public class Robot : MonoBehaviour {
 			bgcolor.a = 0f;
 			GameObject.Find ("bg").GetComponent<Image> ().color = bgcolor;
 		}
-		if (score == 50) {
+		if (phase == 1 && score == 50) {
 			bg3timer = 1f;
 			maincamera.backgroundColor = new Color (107f / 255f, 245f / 255f, 251f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg3;
@@ -263,7 +263,7 @@ public class Robot : MonoBehaviour {
 			bgcolor.a = 0f;
 			GameObject.Find ("bg").GetComponent<Image> ().color = bgcolor;
 		}
-		if (score == 60) {
+		if (phase == 1 && score == 60) {
 			bg1timer = 1f;
 			maincamera.backgroundColor = new Color (138f / 255f, 1f, 139f / 255f);
 			GameObject.Find ("bg").GetComponent<Image> ().sprite = bg1;

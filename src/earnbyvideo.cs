@@ -30,6 +30,7 @@ public class earnbyvideo : MonoBehaviour, IRewardedVideoAdListener { // To Can U
 		print ("Video shown");
 	}
 	public void onRewardedVideoClosed() {
+		isshowingrewarded = false;
 		GameObject.Find ("diamondcount").GetComponent<Text> ().text = PlayerPrefs.GetInt ("diamond").ToString ();
 	}
 	/// <summary>

@@ -46,7 +46,7 @@ public class platform : MonoBehaviour {
 		// both platforms have been placed. The 0.04 screen-width offset is part of the stored gap.
 		if (firstupdate) {
 			firstupdate = false;
-			distance = Mathf.Abs(this.GetComponent<Transform> ().position.x - other.GetComponent<Transform> ().position.x + 0.04f * Screen.width);
+			distance = Mathf.Abs(this.GetComponent<Transform> ().position.x - other.GetComponent<Transform> ().position.x) + 0.04f * Screen.width;
 				
 			if (GameObject.Find ("Robot").GetComponent<Robot> ().score <= 15) {
 					// chance is 1 to 100. At score 5 a pair slides if either platform rolled 85 or
@@ -101,7 +101,7 @@ public class platform : MonoBehaviour {
 			this.GetComponent<Transform> ().position += new Vector3 ((Time.deltaTime * Screen.width / 100 * speed * dirctioin) * stopper, 0, 0);
 		}
 		
-		if (gouptimer != -100) {
+		if (gouptimer != -100 && gouptimer != -10) {
 			if (gouptimer >= 0) {
 				gouptimer -= Time.deltaTime;
 				// A lift lasts 0.5 s at 0.8 screen heights per second, which is about 0.4 screen

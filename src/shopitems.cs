@@ -25,6 +25,7 @@ public class shopitems : MonoBehaviour {
 	float ischangingposition;
 	public void startagain () {
 	avoidrepeat = true;	
+		ischangingposition = 0.5f;
 	Color al = selected.color;
 		al.a = 0;
 		ontouch.color = al;

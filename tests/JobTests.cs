@@ -195,7 +195,7 @@ public class JobTests : Play {
 	public void RateTheGame () {
 		Launch ();
 		Tap (0.5f, 0.1f);
-		Assert.Equal (1, Count ("open market://details?id=packageName/"));
+		Assert.Equal (1, Count ("open market://details?id=" + Application.identifier));
 		Assert.Equal (0, robot.phase);
 	}
 

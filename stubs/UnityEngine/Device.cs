@@ -72,6 +72,9 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
+		// The app's bundle id, set in a real build's player settings; this one is the stand-in's own.
+		public static string identifier = "com.example.game";
+
 		public static void OpenURL (string url) {
 			Console.WriteLine ("open " + url);
 		}
