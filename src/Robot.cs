@@ -161,9 +161,7 @@ public class Robot : MonoBehaviour {
 		if (phase == 1 && passed) { // If Ball Passed A Platform
 			// Every GameObject gets "goup". DontRequireReceiver lets objects without that method
 			// ignore it.
-			Object[] objs = FindObjectsOfType (typeof(GameObject));
-			foreach (Object ob in objs) {
-				GameObject o = (GameObject)ob;
+			foreach (GameObject o in FindObjectsOfType (typeof(GameObject))) {
 				o.SendMessage ("goup", SendMessageOptions.DontRequireReceiver); // All Platforms Move Up
 			}
 			// The value is 1 to 100, so "<= 35" gives a 35% chance of a diamond.

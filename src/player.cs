@@ -65,11 +65,8 @@ public class player : MonoBehaviour {
 	/// loosetimer is also 0.5 s, so the player resets when the platforms disappear.
 	/// </summary>
 	public void oncollision(){
-		UnityEngine.Object[] test1 = FindObjectsOfType(typeof(GameObject));
-		GameObject test;
-		foreach (UnityEngine.Object test2 in test1){
-			test = (GameObject) test2;
-			test.SendMessage("loose", SendMessageOptions.DontRequireReceiver);
+		foreach (GameObject o in FindObjectsOfType(typeof(GameObject))){
+			o.SendMessage("loose", SendMessageOptions.DontRequireReceiver);
 		}
 				
 		this.GetComponent<Rigidbody2D>().gravityScale = 0;

@@ -61,10 +61,7 @@ public class shopback : MonoBehaviour {
 			if (endtimer > 0) {
 				endtimer -= Time.deltaTime;
 
-				UnityEngine.Object[] allgm = FindObjectsOfType(typeof(GameObject));
-				GameObject gm;
-				foreach (UnityEngine.Object j in allgm){
-					gm = (GameObject) j;
+				foreach (GameObject gm in FindObjectsOfType(typeof(GameObject))){
 					// Children with "birds" or "price" in their name are faded through Text, and
 					// all others through Image. Each tagged object needs the matching component.
 					if (gm.tag.IndexOf ("allshop") != -1) {
@@ -91,10 +88,7 @@ public class shopback : MonoBehaviour {
 					isending = false;
 					endtimer = 0;
 				
-				UnityEngine.Object[] allgm = FindObjectsOfType(typeof(GameObject));
-				GameObject gm;
-				foreach (UnityEngine.Object j in allgm){
-					gm = (GameObject) j;
+				foreach (GameObject gm in FindObjectsOfType(typeof(GameObject))){
 					if (gm.tag.IndexOf ("allshop") != -1) {
 						if (gm.name.IndexOf ("birds") == -1 && gm.name.IndexOf ("price") == -1) {
 							Color newc = gm.GetComponent<Image> ().color;
@@ -121,11 +115,8 @@ public class shopback : MonoBehaviour {
 		// Every object receives "startagain", this button resets its own state through Start, and
 		// the phase is set to 2.
 		if (enabledagain) {
-			UnityEngine.Object[] test1 = FindObjectsOfType(typeof(GameObject));
-			GameObject test;
-			foreach (UnityEngine.Object test2 in test1){
-				test = (GameObject) test2;
-				test.SendMessage("startagain", SendMessageOptions.DontRequireReceiver);
+			foreach (GameObject o in FindObjectsOfType(typeof(GameObject))){
+				o.SendMessage("startagain", SendMessageOptions.DontRequireReceiver);
 			}
 			Start ();
 			enabledagain = false;
