@@ -11,18 +11,18 @@ public class OnTouch : MonoBehaviour {
     /// </summary>
     public void DoShare(string text, string subject)
     {
-        AndroidJavaClass class1 = new AndroidJavaClass("android.content.Intent");
-        var action = class1.GetStatic<string>("ACTION_SEND");
-        AndroidJavaObject object1 = new AndroidJavaObject("android.content.Intent");
-        object1.Call<AndroidJavaObject>("setAction", action);
-        object1.Call<AndroidJavaObject>("setType", "text/plain");
-        var extra_EXTRA_SUBJECT = class1.GetStatic<string>("EXTRA_SUBJECT");
-        var extra_EXTRA_TEXT = class1.GetStatic<string>("EXTRA_TEXT");
-        object1.Call<AndroidJavaObject>("putExtra", extra_EXTRA_SUBJECT, subject);
-        object1.Call<AndroidJavaObject>("putExtra", extra_EXTRA_TEXT, text);
+        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+        var action = intentClass.GetStatic<string>("ACTION_SEND");
+        AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
+        intent.Call<AndroidJavaObject>("setAction", action);
+        intent.Call<AndroidJavaObject>("setType", "text/plain");
+        var extraSubject = intentClass.GetStatic<string>("EXTRA_SUBJECT");
+        var extraText = intentClass.GetStatic<string>("EXTRA_TEXT");
+        intent.Call<AndroidJavaObject>("putExtra", extraSubject, subject);
+        intent.Call<AndroidJavaObject>("putExtra", extraText, text);
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject  currentActivity =   unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", object1);
+        currentActivity.Call("startActivity", intent);
     }
 
 	// Use this for initialization
