@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, each on a path that no job test takes.
+// The rules that play rests on, each on a path that GameTests does not take.
 using System.Linq;
 using UnityEngine;
 using Xunit;

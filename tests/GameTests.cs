@@ -1,11 +1,11 @@
-// One test a job of the game (../shared/JOBS.md), played through the example's scene as a player would.
+// One test for each thing the game does, played through the example's scene as a player would.
 using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Play {
+public class GameTests : Play {
 	[Fact]
 	public void MenuOnLaunch () {
 		Launch ();
